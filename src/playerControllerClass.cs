@@ -169,6 +169,11 @@ public class  playerControllerClass : MonoBehaviour
     {
         tr= transform;
         controller = GetComponent<CharacterController>();
+        layerSuelo = 1 << LayerMask.NameToLayer(nombreLayerSuelo);
+        layerPlayer = 1 << LayerMask.NameToLayer(nombreLayerPlayer);
+        layerScenaryStatic = 1 << LayerMask.NameToLayer(nombreLayerScenaryStatic);
+        layerMask_IgnorePlayer = ~layerPlayer;
+        layerMask_IgnoreSphereCast = ~(layerSuelo | layerPlayer | layerScenaryStatic);
         // Both HUD texts must be assigned in the Inspector, or these assignments throw.
         if (tipoProyectil == TipoProyectil.bala)
         {
