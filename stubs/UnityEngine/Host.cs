@@ -39,6 +39,7 @@ namespace UnityEngine
         public static void Touch(GameObject a, GameObject b, bool touching)
         {
             Collider ca = Of(a), cb = Of(b);
+            Begin(Scripts());
             contacts.RemoveAll(c => c.a == ca && c.b == cb || c.a == cb && c.b == ca);
             if (touching) contacts.Add((ca, cb, Contact(ca, cb, false)));
         }
@@ -61,17 +62,16 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
+            var scripts = Scripts();
+            Begin(scripts);
             for (int i = 0; i < contacts.Count; i++)
                 contacts[i] = (contacts[i].a, contacts[i].b, Contact(contacts[i].a, contacts[i].b, contacts[i].live));
-
-            var scripts = objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
-            Run(scripts, s => { if (!s.started) { s.started = true; Call(s, "Start"); } });
             Run(scripts, s => Call(s, "Update"));
             Run(scripts, s =>
             {
                 foreach (var i in s.invokes.ToArray())
                 {
-                    if (i.due > Time.time + 1e-4f) continue;
+                    if (i.due > frame / 60.0 + 1e-6) continue;
                     s.invokes.Remove(i);
                     if (i.rate > 0) s.invokes.Add((i.method, i.due + i.rate, i.rate));
                     Call(s, i.method);
@@ -94,6 +94,11 @@ namespace UnityEngine
             Input.buttonsDown.Clear();
             Input.keysDown.Clear();
         }
+
+        static MonoBehaviour[] Scripts() => objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+
+        /// <summary>Start, before a script's first Update or trigger message.</summary>
+        static void Begin(MonoBehaviour[] scripts) => Run(scripts, s => { if (!s.started) { s.started = true; Call(s, "Start"); } });
 
         static void Run(IEnumerable<MonoBehaviour> scripts, Action<MonoBehaviour> step)
         {

@@ -90,7 +90,7 @@ namespace UnityEngine
     {
         internal bool started;
         internal List<(IEnumerator routine, int frame)> coroutines = new List<(IEnumerator, int)>();
-        internal List<(string method, float due, float rate)> invokes = new List<(string, float, float)>();
+        internal List<(string method, double due, float rate)> invokes = new List<(string, double, float)>();
 
         public static void print(object message) => Debug.Log(message);
 
@@ -102,7 +102,7 @@ namespace UnityEngine
             if (GetType().GetMethod(methodName, Host.Flags) == null)
                 Debug.Log("Invoke: " + GetType().Name + " has no method " + methodName);
             else
-                invokes.Add((methodName, Time.time + time, repeatRate));
+                invokes.Add((methodName, Host.frame / 60.0 + time, repeatRate));
         }
 
         /// <summary>Runs to the first yield at once, then one step a frame from the next frame on.</summary>
@@ -118,7 +118,7 @@ namespace UnityEngine
             var copy = (MonoBehaviour)base.Copy();
             copy.started = false;
             copy.coroutines = new List<(IEnumerator, int)>();
-            copy.invokes = new List<(string, float, float)>();
+            copy.invokes = new List<(string, double, float)>();
             return copy;
         }
     }
