@@ -7,7 +7,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / 60;
-        public static float time => Host.frame / 60f;
+        public static float time => (float)Host.now;
     }
 
     public enum KeyCode { A, M }

@@ -18,6 +18,8 @@ namespace UnityEngine
         public static string levelToLoad;
         public static bool quit;
         public static int frame;
+        /// <summary>Seconds of play, at 60 frames a second; in double, so that invokes fall due on their frame.</summary>
+        internal static double now => frame / 60.0;
         static readonly List<(Collider a, Collider b, bool live)> contacts = new List<(Collider, Collider, bool)>();
 
         public static void NewScene()
@@ -71,7 +73,7 @@ namespace UnityEngine
             {
                 foreach (var i in s.invokes.ToArray())
                 {
-                    if (i.due > frame / 60.0 + 1e-6) continue;
+                    if (i.due > now + 1e-6) continue;
                     s.invokes.Remove(i);
                     if (i.rate > 0) s.invokes.Add((i.method, i.due + i.rate, i.rate));
                     Call(s, i.method);

@@ -102,7 +102,7 @@ namespace UnityEngine
             if (GetType().GetMethod(methodName, Host.Flags) == null)
                 Debug.Log("Invoke: " + GetType().Name + " has no method " + methodName);
             else
-                invokes.Add((methodName, Host.frame / 60.0 + time, repeatRate));
+                invokes.Add((methodName, Host.now + time, repeatRate));
         }
 
         /// <summary>Runs to the first yield at once, then one step a frame from the next frame on.</summary>
