@@ -70,6 +70,14 @@ public class PlayerTests : Scene
         Assert.True(Host.quit);
     }
 
+    [Fact]
+    public void HoldingTheButtonRetargetsTheWalk()
+    {
+        Load("Game");
+        Play("press " + Floor, "wait 0.2", "press " + BesideCoin, "wait 5");
+        Assert.InRange((Find("Player").transform.position - new Vector3(10, 0, -6)).magnitude, 0, 0.75f);
+    }
+
     [Theory]
     [InlineData(11, "Munición: Bala", "Bala(Clone)")]
     [InlineData(10, "Munición: Misil", "Misil(Clone)")]
