@@ -20,7 +20,7 @@ public class Cmute : MonoBehaviour {
                 mute.gameObject.active = false;
                 active.gameObject.active = true;
             }
-            if (active.HitTest(Input.mousePosition))//umute
+            else if (active.HitTest(Input.mousePosition))//umute
             {
                 mute.gameObject.active = true;
                 active.gameObject.active = false;

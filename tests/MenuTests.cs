@@ -58,6 +58,10 @@ public class MenuTests : Scene
         Play("release 1800 990", "press 1800 890");
         Assert.True(Shown("mute"));
         Assert.False(Shown("active"));
+        Get<GUITexture>("active").pixelInset = Get<GUITexture>("mute").pixelInset;
+        Play("release 1800 890", "press 1800 990");
+        Assert.False(Shown("mute"));
+        Assert.True(Shown("active"));
     }
 
     [Fact]
