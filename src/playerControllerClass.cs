@@ -536,8 +536,8 @@ public class  playerControllerClass : MonoBehaviour
     IEnumerator goTo(Vector3 position)
     {
         bool orientado=false;
-        // Stops within 0.25 units of the goal, measured in 3D from the player's pivot.
-        while ((position - tr.position).magnitude > umbralPrecisionDesplazamiento)
+        // Stops within 0.25 units of the goal, measured level with the player's pivot.
+        while (new Vector3(position.x - tr.position.x, 0, position.z - tr.position.z).magnitude > umbralPrecisionDesplazamiento)
         {
             if (!orientado)
             {
@@ -545,7 +545,7 @@ public class  playerControllerClass : MonoBehaviour
                 orientado = LookThrough(position -tr.position);
             }
             Vector3 direction = position - tr.position;
-            direction= new Vector3(direction.x,tr.position.y,direction.z);
+            direction= new Vector3(direction.x,0,direction.z);
             // The clamp caps the speed factor at 0.75 and keeps it at least 0.1. With
             // characterSpeed 5 that is 3.75 down to 0.5 units per second. Move goes through the
             // CharacterController, so colliders still block the walk.

@@ -66,6 +66,11 @@ public class PlayerTests : Scene
         Assert.True(missile.GetChild(0).GetComponent<TrailRenderer>().enabled);
         Assert.True(missile.forward.z > 0.5f);
 
+        player.position += Vector3.up;
+        Play("click 960 540", "wait 2");
+        Assert.InRange((player.position - Vector3.up).magnitude, 0, 0.25f);
+        Assert.Equal(0, Get<CharacterController>("Player").velocity.magnitude);
+
         Play("enter Target Player", "click 960 540");
         Assert.True(Host.quit);
     }
@@ -74,8 +79,8 @@ public class PlayerTests : Scene
     public void HoldingTheButtonRetargetsTheWalk()
     {
         Load("Game");
-        Play("press " + Floor, "wait 0.2", "press " + BesideCoin, "wait 5");
-        Assert.InRange((Find("Player").transform.position - new Vector3(10, 0, -6)).magnitude, 0, 0.75f);
+        Play("press " + Floor, "wait 0.2", "press " + BesideCoin, "wait 1", "release " + BesideCoin, "wait 5");
+        Assert.InRange((Find("Player").transform.position - new Vector3(10, 0, -6)).magnitude, 0, 0.25f);
     }
 
     [Theory]
