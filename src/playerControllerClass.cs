@@ -590,6 +590,7 @@ public class  playerControllerClass : MonoBehaviour
         if(collider.transform.tag.Contains("enemigo"))
         {    
             playerState=PlayerState.death;
+            StopAllCoroutines();//Detener el desplazamiento o disparo en curso
             
         }
     }
