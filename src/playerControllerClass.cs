@@ -389,7 +389,7 @@ public class  playerControllerClass : MonoBehaviour
         Quaternion newDirection = Quaternion.LookRotation(direction);
 
         //rotar personaje mientras que la diferencia de ángulos entre él y el target es superior a threshold de precisión
-        while (Mathf.Abs(tr.eulerAngles.y - newDirection.eulerAngles.y) > umbralPrecisionRotacion)
+        while (Mathf.Abs(Mathf.DeltaAngle(tr.eulerAngles.y, newDirection.eulerAngles.y)) > umbralPrecisionRotacion)
         {
             tr.rotation = Quaternion.RotateTowards(tr.rotation, Quaternion.Euler(0, newDirection.eulerAngles.y, 0), Time.deltaTime * rotationSpeed);
             // Waits one frame between rotation steps.
@@ -439,7 +439,7 @@ public class  playerControllerClass : MonoBehaviour
         Quaternion newDirection = Quaternion.LookRotation(direction);
 
         //rotar personaje mientras que la diferencia de ángulos entre él y el target es superior a threshold de precisión
-        while (Mathf.Abs(tr.eulerAngles.y - newDirection.eulerAngles.y) > umbralPrecisionRotacion)
+        while (Mathf.Abs(Mathf.DeltaAngle(tr.eulerAngles.y, newDirection.eulerAngles.y)) > umbralPrecisionRotacion)
         {
             tr.rotation = Quaternion.RotateTowards(tr.rotation, Quaternion.Euler(0, newDirection.eulerAngles.y, 0), Time.deltaTime * rotationSpeed);
             yield return 0;
@@ -521,7 +521,7 @@ public class  playerControllerClass : MonoBehaviour
         // One rotation step per call, yaw only, at rotationSpeed degrees per second. Returns true
         // once within 0.05 degrees.
         Quaternion newDirection = Quaternion.LookRotation(direction);
-        if (Mathf.Abs(tr.eulerAngles.y - newDirection.eulerAngles.y) > umbralPrecisionRotacion)
+        if (Mathf.Abs(Mathf.DeltaAngle(tr.eulerAngles.y, newDirection.eulerAngles.y)) > umbralPrecisionRotacion)
         {
             tr.rotation = Quaternion.RotateTowards(tr.rotation, Quaternion.Euler(0, newDirection.eulerAngles.y, 0), Time.deltaTime * rotationSpeed);
             return false;
