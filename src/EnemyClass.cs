@@ -30,7 +30,7 @@ public class EnemyClass : MonoBehaviour {
         renderer.material.color = col;
 
         //Desactiva el collider del enemigo
-        ((Collider)transform.GetComponent<CapsuleCollider>()).enabled = false;
+        transform.GetComponent<CapsuleCollider>().enabled = false;
 
         // Indexed by each spawn point's floor and spawnNum; the +1 lets values up to maxFloors and
         // maxSpawnPerFloor fit, and unfilled slots stay at Vector3.zero.
@@ -106,7 +106,7 @@ public class EnemyClass : MonoBehaviour {
     /// </summary>
     IEnumerator Aparecer()
     {
-        ((Collider)transform.GetComponent<CapsuleCollider>()).enabled = true;
+        transform.GetComponent<CapsuleCollider>().enabled = true;
 
         //Hacer visible en 1 segundo
         while (transform.renderer.material.color.a < 1)
@@ -148,7 +148,7 @@ public class EnemyClass : MonoBehaviour {
             yield return 0;
         }
 
-        ((Collider)transform.GetComponent<CapsuleCollider>()).enabled = false;
+        transform.GetComponent<CapsuleCollider>().enabled = false;
     }
 
     void OnTriggerStay(Collider Other)
