@@ -42,9 +42,8 @@ public class CAlien : MonoBehaviour {
 		if (Other.transform.tag == "Bala") 
 		{
 			Alien.gameObject.active = false;
-			GameObject clon = AlienObject;
 			
-			GameObject Clon2= (GameObject) Instantiate (clon, new Vector3 (Time.time /10000000 * 100, 0, 100), transform.rotation);  //asign position and instantiate the object
+			Instantiate (AlienObject, new Vector3 (Time.time /10000000 * 100, 0, 100), transform.rotation);  //asign position and instantiate the object
 			transform.localPosition = new Vector3 (Time.time /10000000 * 100, 0, 100); //se posiciona el gameobject padre (alien destruido) en una nueva posición
 			
 		}
