@@ -41,8 +41,8 @@ public class EnemyClass : MonoBehaviour {
         {
             // Every child of spawnGroup needs this component; a later child with the same floor
             // and number overwrites an earlier one.
-            spawnPointClass aux = spawnGroup.transform.GetChild(i).GetComponent<spawnPointClass>();
-            spawnsPosition[aux.floor, aux.spawnNum] = spawnGroup.transform.GetChild(i).transform.position;
+            spawnPointClass spawnPoint = spawnGroup.transform.GetChild(i).GetComponent<spawnPointClass>();
+            spawnsPosition[spawnPoint.floor, spawnPoint.spawnNum] = spawnGroup.transform.GetChild(i).transform.position;
         }
 
         player = Hero.GetComponent<PlayerControllerClass>();
